@@ -24,7 +24,7 @@ public class MainSettingsAsyncLoader : AsyncInstaller
     private readonly CommandLineParserResult _commandLineParserResult;
 
     private readonly SettingsManager _settingManager = SettingsManager.CreateUninitialized();
-    protected bool isRunningFromTests => _setupData?.runMode == AppInitSetupData.RunMode.Tests;
+    protected bool isRunningFromTests => _setupData?.runMode == AppInitSetupData.RunMode.Test;
     protected override void LoadResourcesBeforeInstall(IInstallerRegistry registry, DiContainer container)
     {
         var storage = container.Resolve<IFileStorage>();
@@ -37,6 +37,12 @@ public class MainSettingsAsyncLoader : AsyncInstaller
         var storage = container.Resolve<IFileStorage>();
         var category = HardwareCategories.GetHardwareCategoryWithEditorOverride();
         _settingManager.settings = await SettingsIO.LoadAsync(storage, category);
+    }
+
+    public override void InstallBindings()
+    {
+        Container.Bind<SettingsManager>().FromInstance(_settingManager).AsSingle();
+        InstallBindingsThatRelyOnSettings();
     }
     
     /// <summary>

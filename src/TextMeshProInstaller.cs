@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using TMPro;
 using BGLib.AppFlow.Initialization;
-using BGLib.Attributes;
 using UnityEngine;
 using Zenject;
 

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace BeatSaber.Destinations
+{
+	public interface IInitialDestinationResolver
+	{
+		Task InitializeScenesAsync();
+	}
+}

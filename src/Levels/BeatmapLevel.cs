@@ -1,0 +1,9 @@
+public class BeatmapLevel
+{
+	public BeatmapLevel(string levelId)
+	{
+		this.levelId = levelId;
+	}
+
+	public string levelId { get; }
+}

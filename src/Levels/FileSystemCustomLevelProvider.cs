@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using UnityEngine;
+
+/// <summary>
+/// The levels in the persistent data folder's CustomLevels folder: each folder there that holds
+/// an Info.json file is a level, its id the folder's name.
+/// </summary>
+public class FileSystemCustomLevelProvider : ICustomLevelProvider
+{
+	public const string kCustomLevelsFolderName = "CustomLevels";
+
+	protected virtual string customLevelsPath => Path.Combine(Application.persistentDataPath, kCustomLevelsFolderName);
+
+	public Task<bool> AreCustomLevelsAvailableAsync()
+	{
+		var path = customLevelsPath;
+		return Task.Run(() => GetLevels(path).Any());
+	}
+
+	public IEnumerable<BeatmapLevel> GetLevels() => GetLevels(customLevelsPath);
+
+	private static IEnumerable<BeatmapLevel> GetLevels(string path) =>
+			Directory.Exists(path)
+					? Directory.EnumerateDirectories(path).Where(d => File.Exists(Path.Combine(d, "Info.json")))
+							.Select(d => new BeatmapLevel(Path.GetFileName(d)))
+					: Enumerable.Empty<BeatmapLevel>();
+}

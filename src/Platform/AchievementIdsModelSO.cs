@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class AchievementIdsModelSO : ScriptableObject
+{
+	public class AchievementIdData
+	{
+		public string achievementId;
+	}
+
+	[SerializeField] private AchievementIdData[] _achievementsIds;
+
+	public IReadOnlyList<AchievementIdData> achievementsIds => _achievementsIds;
+}

@@ -1,0 +1,9 @@
+namespace DataModels
+{
+	/// <summary>
+	/// The beatmap data files of test runs.
+	/// </summary>
+	public class MockBeatmapDataAssetFileModel
+	{
+	}
+}

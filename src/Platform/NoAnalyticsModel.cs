@@ -1,0 +1,6 @@
+/// <summary>
+/// Analytics models are off.
+/// </summary>
+public class NoAnalyticsModel : IAnalyticsModel
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// No experiments run.
+/// </summary>
+public class NoExperimentModel : IExperimentModel
+{
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Hands out the transition setup asset of each scene set.
+/// </summary>
+public class MenuTransitionsHelper : MonoBehaviour
+{
+	[SerializeField] private AppInitScenesTransitionSetupDataSO _appInitScenesTransitionSetupData;
+	[SerializeField] private MenuScenesTransitionSetupDataSO _menuScenesTransitionSetupData;
+	[SerializeField] private HealthWarningScenesTransitionSetupDataSO _healthWarningScenesTransitionSetupData;
+	[SerializeField] private ShaderWarmupScenesTransitionSetupDataSO _shaderWarmupSceneSetupData;
+	[SerializeField] private RecordingToolScenesTransitionSetupDataSO _recordingToolScenesTransitionSetupData;
+	[SerializeField] private StartupErrorScenesTransitionSetupDataSO _startupErrorScenesTransitionSetupData;
+	[SerializeField] private TutorialScenesTransitionSetupDataSO _tutorialScenesTransitionSetupData;
+	[SerializeField] private CreditsScenesTransitionSetupDataSO _creditsScenesTransitionSetupData;
+	[SerializeField] private BeatmapEditorScenesTransitionSetupDataSO _beatmapEditorScenesTransitionSetupData;
+	[SerializeField] private StandardLevelScenesTransitionSetupDataSO _standardLevelScenesTransitionSetupData;
+
+	public AppInitScenesTransitionSetupDataSO appInitScenesTransitionSetupData => _appInitScenesTransitionSetupData;
+	public MenuScenesTransitionSetupDataSO menuScenesTransitionSetupData => _menuScenesTransitionSetupData;
+	public HealthWarningScenesTransitionSetupDataSO healthWarningScenesTransitionSetupData => _healthWarningScenesTransitionSetupData;
+	public ShaderWarmupScenesTransitionSetupDataSO shaderWarmupSceneSetupData => _shaderWarmupSceneSetupData;
+	public RecordingToolScenesTransitionSetupDataSO recordingToolScenesTransitionSetupData => _recordingToolScenesTransitionSetupData;
+	public StartupErrorScenesTransitionSetupDataSO startupErrorScenesTransitionSetupData => _startupErrorScenesTransitionSetupData;
+	public TutorialScenesTransitionSetupDataSO tutorialScenesTransitionSetupData => _tutorialScenesTransitionSetupData;
+	public CreditsScenesTransitionSetupDataSO creditsScenesTransitionSetupData => _creditsScenesTransitionSetupData;
+	public BeatmapEditorScenesTransitionSetupDataSO beatmapEditorScenesTransitionSetupData => _beatmapEditorScenesTransitionSetupData;
+	public StandardLevelScenesTransitionSetupDataSO standardLevelScenesTransitionSetupData => _standardLevelScenesTransitionSetupData;
+}

@@ -1,0 +1,22 @@
+public class StartupErrorSceneSetupData
+{
+	public StartupErrorSceneSetupData(string title, string subtitle)
+	{
+		this.title = title;
+		this.subtitle = subtitle;
+	}
+
+	public string title { get; }
+
+	public string subtitle { get; }
+}
+
+public class StartupErrorScenesTransitionSetupDataSO : ScenesTransitionSetupDataSO
+{
+	public StartupErrorSceneSetupData sceneSetupData { get; private set; }
+
+	public void Init(StartupErrorSceneSetupData sceneSetupData)
+	{
+		this.sceneSetupData = sceneSetupData;
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Mixes the game's audio; the audio device is not here.
+/// </summary>
+public class AudioManager
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The one component that both haptics contracts resolve to.
+/// </summary>
+public class HapticFeedbackManager : RumbleHapticFeedbackPlayer
+{
+}

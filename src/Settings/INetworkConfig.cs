@@ -1,0 +1,6 @@
+public interface INetworkConfig
+{
+	string masterServerHostName { get; }
+
+	int masterServerPort { get; }
+}
