@@ -1,6 +1,3 @@
-/// <summary>
-/// A service that the level scenes use; they are not here.
-/// </summary>
 public class AudioClipAsyncLoader
 {
 }

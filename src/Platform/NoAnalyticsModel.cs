@@ -1,6 +1,3 @@
-/// <summary>
-/// Analytics models are off.
-/// </summary>
 public class NoAnalyticsModel : IAnalyticsModel
 {
 }

@@ -1,6 +1,3 @@
-/// <summary>
-/// No experiments run.
-/// </summary>
 public class NoExperimentModel : IExperimentModel
 {
 }

@@ -32,7 +32,7 @@ public class GameScenesManager
 	public async Task ReplaceScenesAsync(ScenesTransitionSetupDataSO setupData)
 	{
 		var closed = _transitions.TryPop(out var top) ? top.scenes : new string[0];
-		Debug.Log($"[GameScenesManager] Replace [{string.Join(", ", closed)}] with [{string.Join(", ", setupData.scenes)}]");
+		Debug.Log($"[GameScenesManager] Replace [{Names(closed)}] with [{Names(setupData.scenes)}]");
 		await UnloadAsync(closed);
 		await OpenAsync(setupData);
 	}
@@ -44,14 +44,14 @@ public class GameScenesManager
 
 	public Task PushScenesAsync(ScenesTransitionSetupDataSO setupData)
 	{
-		Debug.Log($"[GameScenesManager] Push [{string.Join(", ", setupData.scenes)}]");
+		Debug.Log($"[GameScenesManager] Push [{Names(setupData.scenes)}]");
 		return OpenAsync(setupData);
 	}
 
 	public void PopScenes(float transitionDuration)
 	{
 		var closed = _transitions.Pop().scenes;
-		Debug.Log($"[GameScenesManager] Pop [{string.Join(", ", closed)}] in {transitionDuration} s");
+		Debug.Log($"[GameScenesManager] Pop [{Names(closed)}] in {transitionDuration} s");
 		_ = UnloadAsync(closed);
 	}
 
@@ -60,7 +60,7 @@ public class GameScenesManager
 		var closed = _transitions.SelectMany(t => t.scenes).Concat(_externallyLoadedScenes).ToList();
 		_transitions.Clear();
 		_externallyLoadedScenes.Clear();
-		Debug.Log($"[GameScenesManager] Clear [{string.Join(", ", closed)}] and open [{string.Join(", ", setupData.scenes)}]");
+		Debug.Log($"[GameScenesManager] Clear [{Names(closed)}] and open [{Names(setupData.scenes)}]");
 		_ = ReopenAsync();
 
 		async Task ReopenAsync()
@@ -69,6 +69,8 @@ public class GameScenesManager
 			await OpenAsync(setupData);
 		}
 	}
+
+	private static string Names(IEnumerable<string> scenes) => string.Join(", ", scenes);
 
 	private async Task OpenAsync(ScenesTransitionSetupDataSO setupData)
 	{

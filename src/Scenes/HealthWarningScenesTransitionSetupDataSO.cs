@@ -1,20 +1,7 @@
-using System.Threading.Tasks;
-
-public class HealthWarningSceneSetupData
+public class HealthWarningSceneSetupData : TaskSceneSetupData
 {
-	/// <summary>
-	/// Completes when the player gets past the warning; fails with AppQuitRequestedException when
-	/// the player quits there.
-	/// </summary>
-	public readonly TaskCompletionSource<bool> taskCompletionSource = new TaskCompletionSource<bool>();
 }
 
-public class HealthWarningScenesTransitionSetupDataSO : ScenesTransitionSetupDataSO
+public class HealthWarningScenesTransitionSetupDataSO : ScenesTransitionSetupDataSO<HealthWarningSceneSetupData>
 {
-	public HealthWarningSceneSetupData sceneSetupData { get; private set; }
-
-	public void Init(HealthWarningSceneSetupData sceneSetupData)
-	{
-		this.sceneSetupData = sceneSetupData;
-	}
 }

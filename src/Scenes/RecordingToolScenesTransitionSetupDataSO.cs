@@ -1,16 +1,7 @@
-using System.Threading.Tasks;
-
-public class RecordingToolSceneSetupData
+public class RecordingToolSceneSetupData : TaskSceneSetupData
 {
-	public readonly TaskCompletionSource<bool> taskCompletionSource = new TaskCompletionSource<bool>();
 }
 
-public class RecordingToolScenesTransitionSetupDataSO : ScenesTransitionSetupDataSO
+public class RecordingToolScenesTransitionSetupDataSO : ScenesTransitionSetupDataSO<RecordingToolSceneSetupData>
 {
-	public RecordingToolSceneSetupData sceneSetupData { get; private set; }
-
-	public void Init(RecordingToolSceneSetupData sceneSetupData)
-	{
-		this.sceneSetupData = sceneSetupData;
-	}
 }

@@ -1,16 +1,7 @@
-using System.Threading.Tasks;
-
-public class ShaderWarmupSceneSetupData
+public class ShaderWarmupSceneSetupData : TaskSceneSetupData
 {
-	public readonly TaskCompletionSource<bool> taskCompletionSource = new TaskCompletionSource<bool>();
 }
 
-public class ShaderWarmupScenesTransitionSetupDataSO : ScenesTransitionSetupDataSO
+public class ShaderWarmupScenesTransitionSetupDataSO : ScenesTransitionSetupDataSO<ShaderWarmupSceneSetupData>
 {
-	public ShaderWarmupSceneSetupData sceneSetupData { get; private set; }
-
-	public void Init(ShaderWarmupSceneSetupData sceneSetupData)
-	{
-		this.sceneSetupData = sceneSetupData;
-	}
 }

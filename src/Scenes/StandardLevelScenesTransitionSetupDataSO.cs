@@ -4,8 +4,6 @@ public class StandardLevelScenesTransitionSetupDataSO : ScenesTransitionSetupDat
 {
 	public event Action<StandardLevelScenesTransitionSetupDataSO, LevelCompletionResults> didFinishEvent;
 
-	public string gameMode { get; private set; }
-
 	public BeatmapKey beatmapKey { get; private set; }
 
 	public BeatmapLevel beatmapLevel { get; private set; }
@@ -14,11 +12,7 @@ public class StandardLevelScenesTransitionSetupDataSO : ScenesTransitionSetupDat
 
 	public ColorScheme overrideColorScheme { get; private set; }
 
-	public GameplayModifiers gameplayModifiers { get; private set; }
-
 	public PlayerSpecificSettings playerSpecificSettings { get; private set; }
-
-	public PracticeSettings practiceSettings { get; private set; }
 
 	/// <summary>
 	/// Keeps what the level scenes read; the services among the arguments they resolve themselves.
@@ -30,14 +24,11 @@ public class StandardLevelScenesTransitionSetupDataSO : ScenesTransitionSetupDat
 			string additionalInformation, BeatmapDataLoader beatmapDataLoader,
 			BeatmapLevelsEntitlementModel beatmapLevelsEntitlementModel, BeatmapLevelsModel beatmapLevelsModel)
 	{
-		this.gameMode = gameMode;
 		this.beatmapKey = beatmapKey;
 		this.beatmapLevel = beatmapLevel;
 		this.overrideEnvironmentSettings = overrideEnvironmentSettings;
 		this.overrideColorScheme = overrideColorScheme;
-		this.gameplayModifiers = gameplayModifiers;
 		this.playerSpecificSettings = playerSpecificSettings;
-		this.practiceSettings = practiceSettings;
 	}
 
 	/// <summary>

@@ -11,12 +11,6 @@ public class StartupErrorSceneSetupData
 	public string subtitle { get; }
 }
 
-public class StartupErrorScenesTransitionSetupDataSO : ScenesTransitionSetupDataSO
+public class StartupErrorScenesTransitionSetupDataSO : ScenesTransitionSetupDataSO<StartupErrorSceneSetupData>
 {
-	public StartupErrorSceneSetupData sceneSetupData { get; private set; }
-
-	public void Init(StartupErrorSceneSetupData sceneSetupData)
-	{
-		this.sceneSetupData = sceneSetupData;
-	}
 }

@@ -1,6 +1,3 @@
-/// <summary>
-/// Stands for advanced haptics where the device has none.
-/// </summary>
 public class UnsupportedAdvancedHapticsPlayer : IHapticFeedbackPlayer
 {
 }

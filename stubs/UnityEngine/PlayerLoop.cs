@@ -16,13 +16,13 @@ namespace UnityEngine
 	{
 		sealed class LoopSynchronizationContext : SynchronizationContext
 		{
-			public readonly BlockingCollection<(SendOrPostCallback, object)> queue = new BlockingCollection<(SendOrPostCallback, object)>();
+			public readonly BlockingCollection<(SendOrPostCallback, object)> queue = new();
 
 			public override void Post(SendOrPostCallback callback, object state) => queue.Add((callback, state));
 		}
 
-		static List<Component> _components = new List<Component>();
-		static List<Component> _starting = new List<Component>();
+		static List<Component> _components = new();
+		static List<Component> _starting = new();
 		internal static bool quitRequested;
 
 		internal static void Add(Component component)
@@ -42,8 +42,8 @@ namespace UnityEngine
 			var previousContext = SynchronizationContext.Current;
 			var context = new LoopSynchronizationContext();
 			SynchronizationContext.SetSynchronizationContext(context);
-			_components = new List<Component>();
-			_starting = new List<Component>();
+			_components = new();
+			_starting = new();
 			quitRequested = false;
 			try
 			{
@@ -54,7 +54,7 @@ namespace UnityEngine
 					Time.deltaTime = (float)clock.Elapsed.TotalSeconds;
 					clock.Restart();
 					var starting = _starting;
-					_starting = new List<Component>();
+					_starting = new();
 					starting.ForEach(c => Call(c, "Start"));
 					_components.ToList().ForEach(c => Call(c, "Update"));
 					for (int wait = 10; context.queue.TryTake(out var work, wait); wait = 0)
@@ -98,15 +98,9 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		/// <summary>
-		/// Set through the PERSISTENT_DATA_PATH environment variable.
-		/// </summary>
 		public static string persistentDataPath => Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH")
 				?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Game");
 
-		/// <summary>
-		/// Set through the STREAMING_ASSETS_PATH environment variable.
-		/// </summary>
 		public static string streamingAssetsPath => Environment.GetEnvironmentVariable("STREAMING_ASSETS_PATH")
 				?? Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 

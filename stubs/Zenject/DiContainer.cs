@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using UnityEngine;
 
 namespace Zenject
 {
@@ -15,7 +14,6 @@ namespace Zenject
 		public object Id;
 	}
 
-	[AttributeUsage(AttributeTargets.Field)]
 	public class InjectOptionalAttribute : Attribute
 	{
 	}
@@ -35,24 +33,15 @@ namespace Zenject
 		T Create();
 	}
 
-	public class LazyInject<T>
+	public class LazyInject<T>(DiContainer container, object id)
 	{
-		readonly DiContainer _container;
-		readonly object _id;
-
-		public LazyInject(DiContainer container, object id)
-		{
-			_container = container;
-			_id = id;
-		}
-
-		public T Value => (T)_container.Resolve(typeof(T), _id, false);
+		public T Value => (T)container.Resolve(typeof(T), id, false);
 	}
 
 	public class DiContainer
 	{
-		readonly List<ConcreteIdBinder> _bindings = new List<ConcreteIdBinder>();
-		readonly List<object> _queuedForInject = new List<object>();
+		readonly List<ConcreteIdBinder> _bindings = new();
+		readonly List<object> _queuedForInject = new();
 
 		public ConcreteIdBinder Bind<T>() => Bind(typeof(T));
 
@@ -60,8 +49,7 @@ namespace Zenject
 
 		public ConcreteIdBinder BindInterfacesTo<T>() => Add(typeof(T).GetInterfaces(), typeof(T));
 
-		public ConcreteIdBinder BindInterfacesAndSelfTo<T>() =>
-				Add(typeof(T).GetInterfaces().Append(typeof(T)).ToArray(), typeof(T));
+		public ConcreteIdBinder BindInterfacesAndSelfTo<T>() => Add([.. typeof(T).GetInterfaces(), typeof(T)], typeof(T));
 
 		ConcreteIdBinder Add(Type[] contracts, Type concrete)
 		{
@@ -70,7 +58,7 @@ namespace Zenject
 			return binder;
 		}
 
-		internal void Remove(ConcreteIdBinder binder)
+		internal void RemoveIfBound(ConcreteIdBinder binder)
 		{
 			if (_bindings.Any(b => b != binder && b.contracts.Intersect(binder.contracts).Any()))
 			{
@@ -85,41 +73,27 @@ namespace Zenject
 		public IList ResolveAll(Type contract)
 		{
 			var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(contract));
-			foreach (var binding in _bindings.Where(b => b.contracts.Contains(contract)).ToList())
-			{
-				list.Add(binding.GetInstance());
-			}
+			_bindings.Where(b => b.contracts.Contains(contract)).ToList().ForEach(b => list.Add(b.GetInstance()));
 			return list;
 		}
 
 		public object Resolve(Type contract, object id, bool optional)
 		{
 			var binding = _bindings.FirstOrDefault(b => b.contracts.Contains(contract) && Equals(b.id, id));
-			if (binding != null)
-			{
-				return binding.GetInstance();
-			}
-			if (contract == typeof(DiContainer))
-			{
-				return this;
-			}
-			if (contract.IsGenericType && contract.GetGenericTypeDefinition() == typeof(List<>))
-			{
-				return ResolveAll(contract.GetGenericArguments()[0]);
-			}
-			if (contract.IsGenericType && contract.GetGenericTypeDefinition() == typeof(LazyInject<>))
-			{
-				return Activator.CreateInstance(contract, this, id);
-			}
-			return optional ? null : throw new InvalidOperationException($"Unable to resolve '{contract}'" + (id == null ? "" : $" with id '{id}'"));
+			var generic = contract.IsGenericType ? contract.GetGenericTypeDefinition() : null;
+			return binding != null ? binding.GetInstance()
+					: contract == typeof(DiContainer) ? this
+					: generic == typeof(List<>) ? ResolveAll(contract.GetGenericArguments()[0])
+					: generic == typeof(LazyInject<>) ? Activator.CreateInstance(contract, this, id)
+					: optional ? null
+					: throw new InvalidOperationException($"Unable to resolve '{contract}' with id '{id}'");
 		}
 
-		public object Instantiate(Type concrete)
+		internal object Instantiate(Type concrete)
 		{
 			var constructor = concrete.GetConstructors().OrderByDescending(c => c.GetParameters().Length).First();
-			var arguments = constructor.GetParameters()
-					.Select(p => Resolve(p.ParameterType, p.GetCustomAttribute<InjectAttribute>()?.Id, false)).ToArray();
-			var instance = constructor.Invoke(arguments);
+			var instance = constructor.Invoke(constructor.GetParameters()
+					.Select(p => Resolve(p.ParameterType, p.GetCustomAttribute<InjectAttribute>()?.Id, false)).ToArray());
 			Inject(instance);
 			return instance;
 		}
@@ -149,70 +123,48 @@ namespace Zenject
 		{
 			_queuedForInject.ForEach(Inject);
 			_queuedForInject.Clear();
-			foreach (var binding in _bindings.Where(b => b.nonLazy).ToList())
-			{
-				binding.GetInstance();
-			}
+			_bindings.Where(b => b.nonLazy).ToList().ForEach(b => b.GetInstance());
 		}
 	}
 
-	public class ConcreteIdBinder
+	public class ConcreteIdBinder(DiContainer container, Type[] contracts, Type concrete)
 	{
-		readonly DiContainer _container;
-		Type _concrete;
 		Func<DiContainer, object> _provider;
 		bool _single;
 		bool _created;
 		object _instance;
 
-		internal readonly Type[] contracts;
+		internal readonly Type[] contracts = contracts;
 		internal object id;
 		internal bool nonLazy;
 
-		internal ConcreteIdBinder(DiContainer container, Type[] contracts, Type concrete)
-		{
-			_container = container;
-			this.contracts = contracts;
-			_concrete = concrete;
-		}
-
 		internal object GetInstance()
 		{
-			if (_single && _created)
+			if (!_single || !_created)
 			{
-				return _instance;
+				_instance = _provider != null ? _provider(container) : container.Instantiate(concrete);
+				_created = true;
 			}
-			var instance = _provider != null ? _provider(_container) : _container.Instantiate(_concrete);
-			_created = true;
-			return _instance = instance;
+			return _instance;
 		}
 
-		public ConcreteIdBinder To<TConcrete>()
-		{
-			_concrete = typeof(TConcrete);
-			return this;
-		}
+		public ConcreteIdBinder To<TConcrete>() => Set(() => concrete = typeof(TConcrete));
 
-		public ConcreteIdBinder WithId(object id)
-		{
-			this.id = id;
-			return this;
-		}
+		public ConcreteIdBinder WithId(object id) => Set(() => this.id = id);
 
 		public ConcreteIdBinder FromInstance(object instance) => From(_ => instance);
 
 		public ConcreteIdBinder FromNew() => From(null);
 
-		public ConcreteIdBinder FromScriptableObject(ScriptableObject scriptableObject) => From(_ => scriptableObject);
+		public ConcreteIdBinder FromScriptableObject(UnityEngine.ScriptableObject scriptableObject) => From(_ => scriptableObject);
 
 		public ConcreteIdBinder FromResolve()
 		{
-			var concrete = _concrete;
-			return From(c => c.Resolve(concrete, null, false));
+			var resolved = concrete;
+			return From(c => c.Resolve(resolved, null, false));
 		}
 
-		public ConcreteIdBinder FromResolveGetter<TObj, TResult>(Func<TObj, TResult> getter) =>
-				From(c => getter(c.Resolve<TObj>()));
+		public ConcreteIdBinder FromResolveGetter<TObj, TResult>(Func<TObj, TResult> getter) => From(c => getter(c.Resolve<TObj>()));
 
 		public ConcreteIdBinder FromComponentInNewPrefab(UnityEngine.Object prefab) => From(c =>
 		{
@@ -221,27 +173,21 @@ namespace Zenject
 			return instance;
 		});
 
-		ConcreteIdBinder From(Func<DiContainer, object> provider)
-		{
-			_provider = provider;
-			return this;
-		}
+		ConcreteIdBinder From(Func<DiContainer, object> provider) => Set(() => _provider = provider);
 
-		public ConcreteIdBinder AsSingle()
-		{
-			_single = true;
-			return this;
-		}
+		public ConcreteIdBinder AsSingle() => Set(() => _single = true);
 
-		public ConcreteIdBinder NonLazy()
-		{
-			nonLazy = true;
-			return this;
-		}
+		public ConcreteIdBinder NonLazy() => Set(() => nonLazy = true);
 
 		/// <summary>
 		/// Drops this binding when another one already serves any of its contracts.
 		/// </summary>
-		public void IfNotBound() => _container.Remove(this);
+		public void IfNotBound() => container.RemoveIfBound(this);
+
+		ConcreteIdBinder Set(Action set)
+		{
+			set();
+			return this;
+		}
 	}
 }

@@ -1,8 +1,5 @@
 namespace DataModels
 {
-	/// <summary>
-	/// The additional content of test runs, starting from its initial data.
-	/// </summary>
 	public class MockPlatformAdditionalContentModel
 	{
 		private readonly MockPlatformAdditionalContentModelInitialDataSO _initialData;

@@ -1,8 +1,5 @@
 namespace DataModels
 {
-	/// <summary>
-	/// The additional content that the player owns in the store.
-	/// </summary>
 	public class SteamPlatformAdditionalContentModel
 	{
 	}
