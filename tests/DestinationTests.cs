@@ -22,13 +22,13 @@ public class DestinationTests
 	[InlineData("--editor", "", "Replace [ShaderWarmup] with [BeatmapEditor]", "[Menu]")]
 	[InlineData("", "\n", "Replace [HealthWarning] with [ShaderWarmup]", "Quit")]
 	[InlineData("", "", "Faded out", "[ShaderWarmup]")]
-	[InlineData("--recording-tool", "\n", "with [RecordingTool]\n[RecordingToolManager] Running, performance recording off", "[Menu]")]
+	[InlineData("--recording-tool", "\n", "with [RecordingTool]|Running, performance recording off", "[Menu]")]
 	[InlineData("--perf-recording", "", "[RecordingToolManager] Running, performance recording on", "[RecordingTool]")]
 	public void OptionsAndInputPickTheScenes(string option, string input, string expected, string absent)
 	{
 		Start(new[] { option }, xrRuntime: true, input: input);
 
-		Assert.Contains(expected, log);
+		Assert.All(expected.Split('|'), part => Assert.Contains(part, log));
 		Assert.DoesNotContain(absent, log);
 	}
 

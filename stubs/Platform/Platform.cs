@@ -62,8 +62,11 @@ namespace OculusStudios.Platform.Core
 
 		public string GetLocale() => CultureInfo.CurrentUICulture.Name;
 
-		public Task<string> GetXPlatformAccessTokenAsync(bool forceRefresh) =>
-				Task.Run(() => $"local-{_initParams.appId}-{Guid.NewGuid():N}");
+		public async Task<string> GetXPlatformAccessTokenAsync(bool forceRefresh)
+		{
+			await Task.Yield();
+			return $"local-{_initParams.appId}-{Guid.NewGuid():N}";
+		}
 	}
 
 	public static class MockedPlatformFactory
