@@ -145,13 +145,19 @@ public static class Player
 	{
 		foreach (var (name, value) in fields)
 		{
-			var type = target.GetType();
-			while (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic) == null && type.GetProperty(name) == null)
+			for (var type = target.GetType(); ; type = type.BaseType)
 			{
-				type = type.BaseType;
+				if (type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic) is { } field)
+				{
+					field.SetValue(target, value);
+					break;
+				}
+				if (type.GetProperty(name) is { } property)
+				{
+					property.SetValue(target, value);
+					break;
+				}
 			}
-			type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(target, value);
-			type.GetProperty(name)?.SetValue(target, value);
 		}
 		return target;
 	}

@@ -14,17 +14,11 @@ public class FileSystemCustomLevelProvider : ICustomLevelProvider
 
 	protected virtual string customLevelsPath => Path.Combine(Application.persistentDataPath, kCustomLevelsFolderName);
 
-	public Task<bool> AreCustomLevelsAvailableAsync()
-	{
-		var path = customLevelsPath;
-		return Task.Run(() => GetLevels(path).Any());
-	}
+	public Task<bool> AreCustomLevelsAvailableAsync() => Task.Run(() => GetLevels().Any());
 
-	public IEnumerable<BeatmapLevel> GetLevels() => GetLevels(customLevelsPath);
-
-	private static IEnumerable<BeatmapLevel> GetLevels(string path) =>
-			Directory.Exists(path)
-					? Directory.EnumerateDirectories(path).Where(d => File.Exists(Path.Combine(d, "Info.json")))
+	public IEnumerable<BeatmapLevel> GetLevels() =>
+			Directory.Exists(customLevelsPath)
+					? Directory.EnumerateDirectories(customLevelsPath).Where(d => File.Exists(Path.Combine(d, "Info.json")))
 							.Select(d => new BeatmapLevel(Path.GetFileName(d)))
 					: Enumerable.Empty<BeatmapLevel>();
 }

@@ -70,15 +70,11 @@ namespace UnityEngine.SceneManagement
 
 	public static class SceneManager
 	{
-		public static event Action<Scene, LoadSceneMode> sceneLoaded;
-
 		public static async Task<Scene> LoadSceneAsync(string sceneName, LoadSceneMode mode)
 		{
 			await Task.Yield();
-			var scene = new Scene { name = sceneName };
 			(AddressableAssets.Addressables.catalog.GetValueOrDefault(sceneName) as Action)?.Invoke();
-			sceneLoaded?.Invoke(scene, mode);
-			return scene;
+			return new Scene { name = sceneName };
 		}
 
 		public static async Task UnloadSceneAsync(string sceneName)

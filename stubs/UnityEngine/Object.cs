@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's object model: objects, components, game objects, scriptable
 // objects and the serialization attribute. No renderer or scene graph stands behind them.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -52,8 +51,6 @@ namespace UnityEngine
 
 	public class GameObject : Object
 	{
-		readonly List<Component> _components = new List<Component>();
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -65,7 +62,6 @@ namespace UnityEngine
 		{
 			component.name = name;
 			component.gameObject = this;
-			_components.Add(component);
 			PlayerLoop.Add(component);
 			return component;
 		}
