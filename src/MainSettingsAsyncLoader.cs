@@ -91,9 +91,9 @@ public class MainSettingsAsyncLoader : AsyncInstaller
             {
                 var split = hostName.Split(':');
                 hostName = split[0];
-                // A host without a colon keeps masterServerPort; "host:7000" becomes host "host"
-                // and port 7000. Only the first two colon-separated parts are read.
-                int.TryParse(split[1], out port);
+                // A host without a colon or a number after it keeps masterServerPort; "host:7000"
+                // becomes host "host" and port 7000. Only the first two colon-separated parts are read.
+                port = int.TryParse(split[1], out var parsedPort) ? parsedPort : port;
             }
             var customNetworkConfig = new CustomNetworkConfig(_networkConfig, hostName, port, _settingManager.settings.customServer.forceGameLiftEnvironment);
             Debug.LogWarning($"[MainSystemInit] Custom Server Environment: {hostName}:{port}, {_networkConfig.serviceEnvironment.ToString()}");
