@@ -58,8 +58,7 @@ public class PlatformInstaller : AsyncInstaller
             graphAppId = _networkConfig.graphAppId,
             achievementIdDefinitions= _achievementIdsModel.achievementsIds.Select(x => x.achievementId).ToHashSet()
         };
-        var platform = await MockedPlatformFactory.CreateAsync(platformInitParams);
-        _platform = platform;
+        _platform = await MockedPlatformFactory.CreateAsync(platformInitParams);
         UnityEngine.Debug.Log($"[{_loggingCategory}] Platform was initialized successfully.");
     }
 
