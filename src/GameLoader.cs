@@ -22,19 +22,18 @@ public class GameLoader : MonoBehaviour
 		await handle.Task;
 
 		// Takes the first SceneContext found, which is assumed to belong to the scene just loaded.
-		var ctx = FindFirstObjectByType<SceneContext>();
-		_context = ctx;
+		_context = FindFirstObjectByType<SceneContext>();
 		_handle = handle;
 
 		// The context may finish installing during the load; in that case the handler runs right
 		// away instead of waiting for the event.
-		if (ctx.HasInstalled)
+		if (_context.HasInstalled)
 		{
 			HandleSceneContextPostInstall();
 		}
 		else
 		{
-			ctx.PostInstall += HandleSceneContextPostInstall;
+			_context.PostInstall += HandleSceneContextPostInstall;
 		}
 	}
 
